@@ -195,9 +195,9 @@ public static class ExtensionFunctions
         {
             if (Count == 0)
                 return;
-            // Actions stay in the dictionary after running, so each Run repeats them all.
             var actions = new Action[Count];
             Values.CopyTo(actions, 0);
+            Clear();
             foreach (var action in actions)
             {
                 action();
