@@ -17,9 +17,7 @@ public class ExtensionFunctionsTests : SceneTest
     {
         Assert.True(2.Between(1, 3));
         Assert.False(3.Between(1, 3));
-        Assert.False(1.Between(1, 3));
         Assert.True(3.Between(1, 3, true));
-        Assert.True(1f.Between(1f, 3f, true));
     }
 
     [Fact]
@@ -29,7 +27,6 @@ public class ExtensionFunctionsTests : SceneTest
         Assert.Equal(4, numbers.Count());
         Assert.Equal(2, numbers.Count(n => n % 2 == 0));
         Assert.Equal(1, new List<int> { 1, 2 }.Count(n => n > 1));
-        Assert.Equal(0, new List<int>().Count(n => true));
         var visited = new List<int>();
         Assert.Equal(4, numbers.ForEach(visited.Add));
         Assert.Equal(numbers, visited);

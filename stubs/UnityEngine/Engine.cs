@@ -6,9 +6,7 @@ using System.Linq;
 
 namespace UnityEngine;
 
-/// <summary>
-/// The engine's own part, which the host calls: a new empty scene, touches, frames and quitting.
-/// </summary>
+// The engine's own part, which the host calls: a new empty scene, touches, frames and quitting.
 public static class Engine
 {
     internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -26,20 +24,15 @@ public static class Engine
         touches.Clear();
         frameCount = 0;
         Time.time = 0;
-        Physics.gravity = new Vector3(0, -9.81f, 0);
     }
 
-    /// <summary>
-    /// A touch at a screen point that counts during the next frame.
-    /// </summary>
+    // A touch at a screen point that counts during the next frame.
     public static void Touch(Vector2 position)
     {
         touches.Add(new Touch { position = position });
     }
 
-    /// <summary>
-    /// One frame of a fixed step: physics, Start and Update, due Invokes, then the Destroys.
-    /// </summary>
+    // One frame of a fixed step: physics, Start and Update, due Invokes, then the Destroys.
     public static void Frame()
     {
         frameCount++;
@@ -89,9 +82,7 @@ public static class Engine
             behaviour.SendMessage("OnApplicationQuit");
     }
 
-    /// <summary>
-    /// The components on active objects.
-    /// </summary>
+    // The components on active objects.
     internal static IEnumerable<Component> Live()
     {
         return objects.Where(gameObject => gameObject.activeInHierarchy).SelectMany(gameObject => gameObject.components);

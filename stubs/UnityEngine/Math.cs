@@ -26,8 +26,7 @@ public static class Mathf
 
 public struct Vector2
 {
-    public float x;
-    public float y;
+    public float x, y;
 
     public Vector2(float x, float y)
     {
@@ -40,9 +39,7 @@ public struct Vector3
 {
     public static readonly Vector3 zero = new Vector3(0, 0, 0);
     public static readonly Vector3 one = new Vector3(1, 1, 1);
-    public float x;
-    public float y;
-    public float z;
+    public float x, y, z;
 
     public Vector3(float x, float y, float z)
     {
@@ -61,9 +58,7 @@ public struct Vector3
         get { return (float) Math.Sqrt(sqrMagnitude); }
     }
 
-    /// <summary>
-    /// Zero for a vector too short to give a direction.
-    /// </summary>
+    // Zero for a vector too short to give a direction.
     public Vector3 normalized
     {
         get { return magnitude > 1e-5f ? this * (1 / magnitude) : zero; }
@@ -108,10 +103,7 @@ public struct Vector3
 public struct Quaternion
 {
     public static readonly Quaternion identity = new Quaternion(0, 0, 0, 1);
-    public float x;
-    public float y;
-    public float z;
-    public float w;
+    public float x, y, z, w;
 
     public Quaternion(float x, float y, float z, float w)
     {
@@ -121,9 +113,7 @@ public struct Quaternion
         this.w = w;
     }
 
-    /// <summary>
-    /// Lerps each component, then normalizes.
-    /// </summary>
+    // Lerps each component, then normalizes.
     public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
     {
         t = Mathf.Clamp01(t);
@@ -137,10 +127,7 @@ public struct Color
 {
     public static readonly Color red = new Color(1, 0, 0, 1);
     public static readonly Color white = new Color(1, 1, 1, 1);
-    public float r;
-    public float g;
-    public float b;
-    public float a;
+    public float r, g, b, a;
 
     public Color(float r, float g, float b, float a)
     {
@@ -157,9 +144,7 @@ public struct Color
             from.a + (to.a - from.a) * t);
     }
 
-    /// <summary>
-    /// True when the two differ by less than 1e-5, as the engine's comparison is.
-    /// </summary>
+    // True when the two differ by less than 1e-5, as the engine's comparison is.
     public static bool operator ==(Color lhs, Color rhs)
     {
         var r = lhs.r - rhs.r;

@@ -11,9 +11,7 @@ public class Object
 {
     public virtual string name { get; set; }
 
-    /// <summary>
-    /// Carried out at the end of the frame.
-    /// </summary>
+    // Carried out at the end of the frame.
     public static void Destroy(Object obj)
     {
         Engine.destroyed.Add(obj);
@@ -29,9 +27,7 @@ public class Object
         return Engine.Live().Where<Object>(type.IsInstanceOfType).ToArray();
     }
 
-    /// <summary>
-    /// The stand-in loads no other scene, so every object stays.
-    /// </summary>
+    // The stand-in loads no other scene, so every object stays.
     public static void DontDestroyOnLoad(Object target)
     {
     }
@@ -109,10 +105,8 @@ public class Component : Object
         return gameObject.GetComponent<T>();
     }
 
-    /// <summary>
-    /// This object first, then its children depth first; inactive objects are skipped, disabled
-    /// components are not.
-    /// </summary>
+    // This object first, then its children depth first; inactive objects are skipped, disabled
+    // components are not.
     public T GetComponentInChildren<T>()
     {
         if (!gameObject.activeInHierarchy)
@@ -128,9 +122,7 @@ public class Component : Object
     }
 }
 
-/// <summary>
-/// Positions are world positions; children do not follow a moving parent.
-/// </summary>
+// Positions are world positions; children do not follow a moving parent.
 public class Transform : Component
 {
     internal readonly List<Transform> children = new List<Transform>();
@@ -147,17 +139,13 @@ public class Transform : Component
         newParent?.children.Add(this);
     }
 
-    /// <summary>
-    /// Direct children only.
-    /// </summary>
+    // Direct children only.
     public Transform Find(string childName)
     {
         return children.FirstOrDefault(child => child.name == childName);
     }
 
-    /// <summary>
-    /// Moves along the world axes.
-    /// </summary>
+    // Moves along the world axes.
     public void Translate(float x, float y, float z)
     {
         position += new Vector3(x, y, z);
@@ -173,17 +161,13 @@ public class MonoBehaviour : Behaviour
 {
     internal bool started;
 
-    /// <summary>
-    /// Runs the named method once when time seconds have passed; zero or less runs it next frame.
-    /// </summary>
+    // Runs the named method once when time seconds have passed; zero or less runs it next frame.
     public void Invoke(string methodName, float time)
     {
         Engine.invokes.Add((this, methodName, Time.time + time, Engine.frameCount));
     }
 
-    /// <summary>
-    /// Calls a message such as Start or Update by name, as the engine does, if the script has it.
-    /// </summary>
+    // Calls a message such as Start or Update by name, as the engine does, if the script has it.
     internal void SendMessage(string methodName)
     {
         var method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -20,10 +20,8 @@ public class Rigidbody : Component
     public bool isKinematic;
     public bool detectCollisions = true;
 
-    /// <summary>
-    /// A push away from explosionPosition, falling off in proportion to the distance and none
-    /// beyond explosionRadius, as that force for one 0.02 s physics step on unit mass.
-    /// </summary>
+    // A push away from explosionPosition, falling off in proportion to the distance and none
+    // beyond explosionRadius, as that force for one 0.02 s physics step on unit mass.
     public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
     {
         var away = transform.position - explosionPosition;
@@ -59,10 +57,8 @@ public static class Physics
 {
     public static Vector3 gravity = new Vector3(0, -9.81f, 0);
 
-    /// <summary>
-    /// A hit for each box collider on an active object whose box, axis-aligned at its position and
-    /// sized by its size times localScale, the ray crosses within maxDistance.
-    /// </summary>
+    // A hit for each box collider on an active object whose box, axis-aligned at its position and
+    // sized by its size times localScale, the ray crosses within maxDistance.
     public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
     {
         var hits = new List<RaycastHit>();
@@ -105,9 +101,7 @@ public class MeshRenderer : Behaviour
 
 public class Camera : Behaviour
 {
-    /// <summary>
-    /// Half the screen's height in world units.
-    /// </summary>
+    // Half the screen's height in world units.
     public float orthographicSize = 5;
 
     public static Camera main
