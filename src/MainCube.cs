@@ -90,13 +90,10 @@ public class MainCube : MonoBehaviour
         var dict = new Dictionary<float, GameObject>();
         foreach (var rigidbody in cubes)
         {
-            // Keys are speeds, so two pieces with exactly the same squared speed make Add throw.
-            dict.Add(rigidbody.velocity.sqrMagnitude, rigidbody.gameObject);
+            dict[rigidbody.velocity.sqrMagnitude] = rigidbody.gameObject;
         }
         dict.OrderBy(pair => pair.Key);
-        // Random.Range with int arguments excludes the upper bound, so the last entry is never
-        // chosen.
-        targetCube = dict.ElementAt(Random.Range(0, dict.Count - 1)).Value;
+        targetCube = dict.ElementAt(Random.Range(0, dict.Count)).Value;
 
         var targetCubeScript = targetCube.AddComponent<TargetCube>();
 
