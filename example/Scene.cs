@@ -59,8 +59,12 @@ public class Scene
 
     public string Status()
     {
-        var point = Target == null ? new Vector2() : camera.WorldToScreenPoint(Target.position);
-        var target = Target == null ? "none" : string.Format(CultureInfo.InvariantCulture, "at {0:0} {1:0}", point.x, point.y);
+        var target = "none";
+        if (Target != null)
+        {
+            var point = camera.WorldToScreenPoint(Target.position);
+            target = string.Format(CultureInfo.InvariantCulture, "at {0:0} {1:0}", point.x, point.y);
+        }
         return string.Format(CultureInfo.InvariantCulture, "points {0}, gravity {1:0.0}, cube {2}, floor {3}, restart {4}, target {5}",
             game.pointsText.text, Physics.gravity.y, Shown(mainCube.GetComponent<MeshRenderer>().enabled),
             Shown(mainCube.bottomPlane.activeSelf), Shown(mainCube.restartButton.activeSelf), target);

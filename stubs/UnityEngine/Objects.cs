@@ -113,11 +113,8 @@ public class Component : Object
             return default(T);
         var found = GetComponent<T>();
         foreach (var child in transform.children)
-        {
-            if (found != null)
-                return found;
-            found = child.GetComponentInChildren<T>();
-        }
+            if (found == null)
+                found = child.GetComponentInChildren<T>();
         return found;
     }
 }
