@@ -23,9 +23,8 @@ public class AnimationBackToOrigin : MonoBehaviour
     {
         var distCovered = (Time.time - startTime) * speed;
         // Lerps from the current value each frame, so the fraction grows with time and reaches 1
-        // once distCovered equals journeyLength; a start at the origin gives zero length and a
-        // division by zero.
-        var fracJourney = distCovered / journeyLength;
+        // once distCovered equals journeyLength; a start at the origin has no journey, so it is 1.
+        var fracJourney = journeyLength > 0 ? distCovered / journeyLength : 1f;
         transform.position = Vector3.Lerp(transform.position, Vector3.zero, fracJourney);
         transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.identity, fracJourney);
         transform.localScale = Vector3.Lerp(transform.localScale, destinationScale, fracJourney);

@@ -129,8 +129,7 @@ public static class ExtensionFunctions
         /// </summary>
         public static T Instance
         {
-            // Returns null after any instance has been destroyed, because OnDestroy sets the
-            // quitting flag for the whole type.
+            // Returns null once the application is quitting.
             get
             {
                 //Don't allow for re-creation/access
@@ -179,7 +178,7 @@ public static class ExtensionFunctions
         ///     Really bad!
         ///     So, this was made to be sure we're not creating that buggy ghost object.
         /// </summary>
-        public void OnDestroy()
+        public void OnApplicationQuit()
         {
             applicationIsQuitting = true;
         }

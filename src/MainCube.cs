@@ -92,8 +92,7 @@ public class MainCube : MonoBehaviour
         {
             dict[rigidbody.velocity.sqrMagnitude] = rigidbody.gameObject;
         }
-        dict.OrderBy(pair => pair.Key);
-        targetCube = dict.ElementAt(Random.Range(0, dict.Count)).Value;
+        targetCube = dict.OrderBy(pair => pair.Key).Last().Value;
 
         var targetCubeScript = targetCube.AddComponent<TargetCube>();
 

@@ -61,7 +61,7 @@ public class ExtensionFunctionsTests : SceneTest
     }
 
     [Fact]
-    public void SingletonFindsCreatesAndEndsOnDestroy()
+    public void SingletonFindsCreatesAndEndsOnQuit()
     {
         var held = new GameObject().AddComponent<Held>();
         Assert.Same(held, Held.Instance);
@@ -70,8 +70,7 @@ public class ExtensionFunctionsTests : SceneTest
         Assert.Equal(typeof(Created) + " (singleton)", created.name);
         Assert.Same(created, Created.Instance);
 
-        UnityEngine.Object.Destroy(held.gameObject);
-        Engine.Frame();
+        Engine.Quit();
         Assert.Null(Held.Instance);
     }
 
