@@ -146,11 +146,6 @@ public static class Random
         }
     }
 
-    public static int Range(int min, int max)
-    {
-        return System.Random.Shared.Next(min, max);
-    }
-
     private static float Next()
     {
         return (float) System.Random.Shared.NextDouble() * 2 - 1;
