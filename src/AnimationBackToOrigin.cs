@@ -9,7 +9,7 @@ public class AnimationBackToOrigin : MonoBehaviour
     private float startTime;
     private float journeyLength;
     public float speed = 1F;
-    private Vector3 destinationScale = new Vector3(1, 1, 1);
+    private Vector3 destinationScale = Vector3.one;
 
     // Use this for initialization
     private void Start()
